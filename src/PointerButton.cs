@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Records where a press lands on this element and keeps MoveForward true until the pointer is
+/// released.
+/// </summary>
+public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+{
+    public bool MoveForward;
+    Vector3 lastpos = Vector3.zero;
+    Vector2 ped;
+    int count;
+
+    // Use this for initialization
+    void Start()
+    {
+        lastpos = Input.mousePosition;
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        // lastpos is updated before the comparison, so lastpos.y always equals the mouse y and the
+        // first branch is always taken.
+        Vector3 current = Input.mousePosition - lastpos;
+        lastpos = Input.mousePosition;
+
+        if (lastpos.y <= Input.mousePosition.y)
+        {
+            print("Forward");
+        }
+        else if (lastpos.y >= Input.mousePosition.y)
+        {
+            print("Backward");
+        }
+
+        // ped holds the position of the last press, in screen pixels.
+        if (MoveForward && ped.y > 0 && ped.y < 60)
+        {
+            count = 0;
+        }
+    }
+
+
+    #region IPointerDownHandler implementation
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        ped = eventData.position;
+        MoveForward = true;
+    }
+    #endregion
+    #region IPointerUpHandler implementation
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        MoveForward = false;
+    }
+    #endregion
+}
