@@ -21,14 +21,14 @@ public class Example : MonoBehaviour {
 	/// Each press flips coun; Update raises the slider at 0 and lowers it at 1.
 	/// </summary>
 	public void Value(){
-		if (sld.value==0) {
-			coun=0;		
-		}
 		up = true;
 		if (coun == 0) {
 			coun++;		
 		}else if (coun == 1) {
 			coun = 0;	
+		}
+		if (sld.value==0) {
+			coun=0;		
 		}
 
 	}

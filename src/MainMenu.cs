@@ -44,8 +44,10 @@ public class MainMenu : MonoBehaviour {
         {
             Lockecbtn[3].SetActive(false);
         }
-        // No key is checked for index 4 here, so that button keeps the state it was given in the
-        // scene.
+        if (PlayerPrefs.GetInt("Level6") == 6)
+        {
+            Lockecbtn[4].SetActive(false);
+        }
         if (PlayerPrefs.GetInt("Level7") == 7)
         {
             Lockecbtn[5].SetActive(false);
@@ -62,9 +64,9 @@ public class MainMenu : MonoBehaviour {
         {
             Lockecbtn[8].SetActive(false);
         }
-        // No button is hidden for index 9 on this branch.
         if (PlayerPrefs.GetInt("Level11") == 11)
         {
+            Lockecbtn[9].SetActive(false);
         }
         if (PlayerPrefs.GetInt("Level12") == 12)
         {
@@ -107,8 +109,7 @@ public class MainMenu : MonoBehaviour {
     {
 		
         // When GroundController.Nextbtn is set, the menu reopens on the group panel for the
-        // current levelNum: below 5 gives panel 0, 5 to 9 gives panel 1, above 10 gives panel 2.
-        // With levelNum exactly 10 none of these branches runs, so no panel is switched on.
+        // current levelNum: below 5 gives panel 0, 5 to 9 gives panel 1, from 10 on panel 2.
         if (GroundController.Nextbtn)
         {
             if(levelNum < 5)
@@ -127,7 +128,7 @@ public class MainMenu : MonoBehaviour {
                 QuitPanel.SetActive(false);
                 loadingpanel.SetActive(false);
             }
-            else if(levelNum > 10)
+            else if(levelNum >= 10)
             {
                 Levelpanel[2].SetActive(true);
                 PlayPanel.SetActive(false);

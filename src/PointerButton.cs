@@ -20,10 +20,7 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
     // Update is called once per frame
     void Update()
     {
-        // lastpos is updated before the comparison, so lastpos.y always equals the mouse y and the
-        // first branch is always taken.
         Vector3 current = Input.mousePosition - lastpos;
-        lastpos = Input.mousePosition;
 
         if (lastpos.y <= Input.mousePosition.y)
         {
@@ -33,6 +30,7 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
         {
             print("Backward");
         }
+        lastpos = Input.mousePosition;
 
         // ped holds the position of the last press, in screen pixels.
         if (MoveForward && ped.y > 0 && ped.y < 60)

@@ -25,7 +25,7 @@ public class TrainSpeed : MonoBehaviour
     void Update()
     {
         //move according to the speed button
-        if (slider.value != 0 || slider.value != 100)
+        if (slider.value != 0 && slider.value != 100)
         {
             if (isforward)
             {
