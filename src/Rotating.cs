@@ -80,12 +80,12 @@ public class Rotating : MonoBehaviour {
            speed = slider.value;
         }
 
-        // Braking removes 20 speed units per second, for example from 50 to 0 in 2.5 seconds. It
-        // also writes the speed back to the slider so the two stay in step. Speed can end slightly
-        // below 0.
+        // Braking removes breakspeed (20) speed units per second, for example from 50 to 0 in 2.5
+        // seconds, and stops at 0. It also writes the speed back to the slider so the two stay in
+        // step.
         if (isbreak && speed > 0)
         {
-            speed -= Time.deltaTime * 20;
+            speed = Mathf.Max(speed - Time.deltaTime * breakspeed, 0);
             slider.value = speed;
         }
         transform.Translate(Vector3.forward * speed * Time.deltaTime);

@@ -103,7 +103,7 @@ public class ScrollBarEvent : MonoBehaviour
         // Level 3 ends the game once the displayed speed goes over 100.
         if (MainMenu.levelNum == 3)
         {
-            if(speed * speedMultiplier * speedMultiplierFactor > 100 && GroundController.isgameover == false)
+            if(speed * speedMultiplierFactor > 100 && GroundController.isgameover == false)
             {
                 GroundController.isgameover = true;
             }
@@ -124,7 +124,7 @@ public class ScrollBarEvent : MonoBehaviour
 
         if (speedtext && speed * speedMultiplier >= 0)
         {
-            speedtext.text = (speed * speedMultiplier * speedMultiplierFactor).ToString("0");
+            speedtext.text = (speed * speedMultiplierFactor).ToString("0");
         }
 
         if (!Emeergencybreak)
@@ -141,7 +141,7 @@ public class ScrollBarEvent : MonoBehaviour
                 {
                     // Each needle turns toward minus the displayed value in degrees on Z, so 100
                     // km/h reads as -100 degrees.
-                    item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplier * speedMultiplierFactor)), Needleobjrotationtime);
+                    item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplierFactor)), Needleobjrotationtime);
                 }
             }
             else
@@ -153,7 +153,7 @@ public class ScrollBarEvent : MonoBehaviour
                 objectomove.transform.Translate(Vector3.forward * speed);
                 foreach (Transform item in Needleobj)
                 {
-                    item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplier * speedMultiplierFactor)), Needleobjrotationtime *0.75f);
+                    item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplierFactor)), Needleobjrotationtime *0.75f);
                 }
             }
         }
@@ -165,7 +165,7 @@ public class ScrollBarEvent : MonoBehaviour
             objectomove.transform.Translate(Vector3.forward * speed);
             foreach (Transform item in Needleobj)
             {
-                item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplier * speedMultiplierFactor)), Needleobjrotationtime * 0.75f);
+                item.rotation = Quaternion.Slerp(item.rotation, Quaternion.Euler(new Vector3(0, 0, -speed * speedMultiplierFactor)), Needleobjrotationtime * 0.75f);
             }
         }
     }

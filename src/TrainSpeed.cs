@@ -30,13 +30,13 @@ public class TrainSpeed : MonoBehaviour
             if (isforward)
             {
                 //if a trigger is pressed move the object forward while updating the speed UI
-                speed += Time.deltaTime * .25f;
+                speed = Mathf.Clamp(speed + Time.deltaTime * .25f, 0, 1);
                 slider.value = speed;
             }
             else
             {
-                //move the object back while updating the speed UI
-                speed -= Time.deltaTime * .25f;
+                //slow the object down to a stop while updating the speed UI
+                speed = Mathf.Clamp(speed - Time.deltaTime * .25f, 0, 1);
                 slider.value = speed;
             }
         }

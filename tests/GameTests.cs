@@ -107,7 +107,7 @@ public class GameTests
     {
         Level("D1", "Bus");
         Run("Train Preplabtny", "HUD MpveForward", "drag Throttle 1", "wait 0.1");
-        Assert.Equal("200", TextOf("Speed"));
+        Assert.Equal("100", TextOf("Speed"));
         Play.Start();
         Level("D1", "Trucki");
         Assert.Equal("trucki", Find("Rotating").GetComponent<SpriteRenderer>().sprite.name);
@@ -196,8 +196,8 @@ public class GameTests
         Level("D1");
         Run("Train Preplabtny", "HUD MpveForward", "drag Throttle 0.5", "wait 1");
         Assert.Equal(60, Z("Train"), 1);
-        Assert.Equal("100", TextOf("Speed"));
-        Assert.True(Find("Needle").transform.rotation.z < -0.5);
+        Assert.Equal("50", TextOf("Speed"));
+        Assert.InRange(Find("Needle").transform.rotation.z, -0.43, -0.3);
         Run("HUD MpveNo", "wait 0.25");
         Assert.Equal(0.25, Find("Throttle").GetComponent<Scrollbar>().value, 2);
         Run("HUD Break", "wait 0.0167");
@@ -260,10 +260,10 @@ public class GameTests
     [Fact]
     public void LevelThreeEndsOverAShownSpeedOfOneHundred()
     {
-        Level("D3");
-        Run("Train Preplabtny", "HUD MpveForward", "drag Throttle 0.5", "wait 1.1");
-        Assert.False(Shows("GameoverPanel"));
-        Run("drag Throttle 0.55", "wait 1.1");
+        Level("D3", "Trucki");
+        Run("Train Preplabtny", "HUD MpveForward", "drag Throttle 0.78", "wait 1.1");
+        Assert.True(TextOf("Speed") == "98" && !Shows("GameoverPanel"));
+        Run("drag Throttle 0.82", "wait 1.1");
         Assert.True(Shows("GameoverPanel"));
     }
 
@@ -382,6 +382,8 @@ public class GameTests
         Run("Rotating Break", "wait 0.05");
         Assert.Equal(7 / 6.0 - 1, rotating.speed, 2);
         Assert.True(Find("Brake").GetComponent<AudioSource>().isPlaying);
+        Run("wait 0.2");
+        Assert.Equal(0, rotating.speed);
         Run("Rotating speedup", "wait 0.0167");
         Assert.NotEqual(rotating.slider.value, rotating.speed);
         Run("Rotating NoBreak", "Rotating speedup", "wait 0.0167");
@@ -431,6 +433,15 @@ public class GameTests
         Run("drag TrainSpeedSlider 0.5", "TrainSpeed SpeedUp", "wait 1");
         Assert.True(Z("TrainSpeed") > 0);
         Assert.Equal(0.25, Find("TrainSpeedSlider").GetComponent<Slider>().value, 2);
+        // Speed stops at the slider's 1 going up and at 0 coming down.
+        Run("wait 4");
+        var z = Z("TrainSpeed");
+        Run("wait 0.0167");
+        Assert.Equal(z + 1, Z("TrainSpeed"), 3);
+        Run("drag TrainSpeedSlider 0.5", "TrainSpeed SpeedUp", "wait 5");
+        z = Z("TrainSpeed");
+        Run("wait 1");
+        Assert.Equal(z, Z("TrainSpeed"));
     }
 
     [Fact]

@@ -173,6 +173,7 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Abs(float f) => Math.Abs(f);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Time
