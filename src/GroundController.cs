@@ -49,7 +49,7 @@ public class GroundController : MonoBehaviour {
 	[SerializeField]int TotalDropPessanger=100;
 	
 	public static bool isgameover;
-	public static bool isgaemwin;
+	public static bool isgamewin;
 	bool collisionstay;
 	
 	public static bool Nextbtn;
@@ -58,7 +58,7 @@ public class GroundController : MonoBehaviour {
 	[SerializeField]AudioClip opendoorclip;
 	[SerializeField]AudioClip closedoorclip;
 	
-	AudioSource ads;
+	AudioSource audioSource;
 	public static bool isopendoor=true;
 	
 	bool secondcountvlaue=true;
@@ -75,10 +75,10 @@ public class GroundController : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		ads=GetComponent<AudioSource>();
+		audioSource=GetComponent<AudioSource>();
 		// Statics outlive a scene reload, so they are reset on every load.
 		Nextbtn = false;
-		isgaemwin =false;
+		isgamewin =false;
 		isgameover=false;
 		isopendoor=true;
 
@@ -134,7 +134,7 @@ public class GroundController : MonoBehaviour {
 	}
 	void WinAddShow(){
 		AdsManager.Instance.ShowUnityAddAndAdmob();			
-		isgaemwin=true;
+		isgamewin=true;
 		Time.timeScale = 0f; 
 	}		
 	void Wingame(){
@@ -153,7 +153,7 @@ public class GroundController : MonoBehaviour {
 		// Levels repeat in groups of five: 1, 6 and 11 share rules, as do 2, 7 and 12, and so on.
 		// Each win stores the next level number under its own key.
 		if (MainMenu.levelNum == 1 || MainMenu.levelNum == 6 || MainMenu.levelNum == 11) {
-			if (Stationcount >= 4 && !isgaemwin) {
+			if (Stationcount >= 4 && !isgamewin) {
 				if(MainMenu.levelNum==1){
 					PlayerPrefs.SetInt ("Level2", 2);		
 				}else if(MainMenu.levelNum==6){
@@ -161,7 +161,7 @@ public class GroundController : MonoBehaviour {
 				}else if(MainMenu.levelNum==11){
 					PlayerPrefs.SetInt ("Level12", 12);		
 				}
-				// isgaemwin is set only when WinAddShow runs, 0.25 s after Wingame shows the
+				// isgamewin is set only when WinAddShow runs, 0.25 s after Wingame shows the
 				// panel; it also freezes time.
 				Invoke ("WinAddShow",2.25f);
 				Invoke ("Wingame",2);
@@ -171,7 +171,7 @@ public class GroundController : MonoBehaviour {
 		else if (MainMenu.levelNum == 2 || MainMenu.levelNum == 7 || MainMenu.levelNum == 12) {
 			// These groups also need the passenger counts built up by opening doors, not just the
 			// stations reached.
-			if (Stationcount >= 5 && PickupPessanger>=1000 && DropPessanger>=800 && !isgaemwin) {
+			if (Stationcount >= 5 && PickupPessanger>=1000 && DropPessanger>=800 && !isgamewin) {
 				if(MainMenu.levelNum==2){
 					PlayerPrefs.SetInt ("Level3", 3);		
 				}else if(MainMenu.levelNum==7){
@@ -185,7 +185,7 @@ public class GroundController : MonoBehaviour {
 			}		
 		}
 		else if (MainMenu.levelNum == 3 || MainMenu.levelNum == 8 || MainMenu.levelNum == 13) {
-			if (Stationcount >= 5 && PickupPessanger>=1000 && DropPessanger>=800 && !isgaemwin) {
+			if (Stationcount >= 5 && PickupPessanger>=1000 && DropPessanger>=800 && !isgamewin) {
 				if(MainMenu.levelNum==3){
 					PlayerPrefs.SetInt ("Level4", 4);		
 				}else if(MainMenu.levelNum==8){
@@ -198,7 +198,7 @@ public class GroundController : MonoBehaviour {
 			}		
 		}
 		else if (MainMenu.levelNum == 4 || MainMenu.levelNum == 9 || MainMenu.levelNum == 14) {
-			if (Stationcount >= 3 && !isgaemwin) {
+			if (Stationcount >= 3 && !isgamewin) {
 				if(MainMenu.levelNum==4){
 					PlayerPrefs.SetInt ("Level5", 5);		
 				}else if(MainMenu.levelNum==9){
@@ -212,7 +212,7 @@ public class GroundController : MonoBehaviour {
 			}		
 		}
 		else if (MainMenu.levelNum == 5 || MainMenu.levelNum == 10 || MainMenu.levelNum == 15) {
-			if (Stationcount >= 5 && !isgaemwin) {
+			if (Stationcount >= 5 && !isgamewin) {
 				if(MainMenu.levelNum==5){
 					PlayerPrefs.SetInt ("Level6", 6);		
 				}else if(MainMenu.levelNum==10){
@@ -225,15 +225,15 @@ public class GroundController : MonoBehaviour {
 				Invoke ("Wingame",2);
 			}		
 		}
-		if (Input.GetKeyDown(KeyCode.Escape) && !ispaus && !isgaemwin && !isgameover) {
+		if (Input.GetKeyDown(KeyCode.Escape) && !ispaus && !isgamewin && !isgameover) {
 			PausButton();
-		} else if (Input.GetKeyDown(KeyCode.Escape) && ispaus && !isgaemwin && !isgameover) {	
+		} else if (Input.GetKeyDown(KeyCode.Escape) && ispaus && !isgamewin && !isgameover) {	
 			ReumeButton();
 		}
 	}
 	public void PausButton(){
 		// No pause over the win or game-over panels, which have already stopped time.
-		if (isgaemwin || isgameover) {
+		if (isgamewin || isgameover) {
 			return;		
 		}
 		AdsManager.Instance.ShowUnityAddAndHeyzapp();
@@ -362,7 +362,7 @@ public class GroundController : MonoBehaviour {
 		// true means the next press opens the doors; the following press closes them and ends
 		// pickup at this stop.
 		if (isopendoor) {	
-			ads.PlayOneShot(opendoorclip);
+			audioSource.PlayOneShot(opendoorclip);
 			Invoke("DoorClose",1);
 			// Each opening adds 100 here plus the defaults below, 200 per stop, so 1000 pickups
 			// take five stops and 800 drops four.
@@ -375,7 +375,7 @@ public class GroundController : MonoBehaviour {
 			isopendoor=false;
 			
 		} else if (!isopendoor) {
-			ads.PlayOneShot(closedoorclip);
+			audioSource.PlayOneShot(closedoorclip);
 			Stationtex.text="Go To";
 			isopendoor=true;
 			pickpessangers=false;	
