@@ -9,7 +9,7 @@ public class TrafficMove : MonoBehaviour
     [SerializeField]
     private GameObject Traffic;
     //Sound effect
-    private AudioSource ads;
+    private AudioSource audioSource;
     //Sound clips
     [SerializeField]
     private AudioClip baja;
@@ -18,7 +18,7 @@ public class TrafficMove : MonoBehaviour
     //kick off methods
     void Start()
     {
-        ads = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         // Traffic is always replaced here by the object tagged Player, so any inspector value is
         // overwritten.
         Traffic = GameObject.FindGameObjectWithTag("Player");
@@ -40,7 +40,7 @@ public class TrafficMove : MonoBehaviour
         //play sound once
         if (Vector3.Distance(Traffic.transform.position, transform.position) <= 200 && issoundplay == false)
         {
-            ads.PlayOneShot(baja); //play traffic sound
+            audioSource.PlayOneShot(baja); //play traffic sound
             issoundplay = true;
         }
         //destruct traffic when near
