@@ -76,7 +76,7 @@ public class ScrollBarEvent : MonoBehaviour
         speed = scb.value;
     }
 
-    const float lowPtich = 0.25f;
+    const float lowPitch = 0.25f;
     const float highPitch = 0.5f;
     const float reductionFactor = 3;
 
@@ -91,7 +91,7 @@ public class ScrollBarEvent : MonoBehaviour
         // Pitch is 3 times the bar value, clamped to 0.25 to 0.5. It reaches the top once the bar
         // is about 0.17 or higher.
         soundpitch = Mathf.Abs(scb.value * reductionFactor);
-        TrainSound.pitch = Mathf.Clamp(soundpitch, lowPtich, highPitch);
+        TrainSound.pitch = Mathf.Clamp(soundpitch, lowPitch, highPitch);
     }
 
     void Update()
