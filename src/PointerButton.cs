@@ -9,7 +9,7 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 {
     public bool MoveForward;
     Vector3 lastpos = Vector3.zero;
-    Vector2 ped;
+    Vector2 pressPosition;
     int count;
 
     // Use this for initialization
@@ -32,8 +32,8 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
         }
         lastpos = Input.mousePosition;
 
-        // ped holds the position of the last press, in screen pixels.
-        if (MoveForward && ped.y > 0 && ped.y < 60)
+        // pressPosition holds the position of the last press, in screen pixels.
+        if (MoveForward && pressPosition.y > 0 && pressPosition.y < 60)
         {
             count = 0;
         }
@@ -43,7 +43,7 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
     #region IPointerDownHandler implementation
     public void OnPointerDown(PointerEventData eventData)
     {
-        ped = eventData.position;
+        pressPosition = eventData.position;
         MoveForward = true;
     }
     #endregion
