@@ -20,8 +20,6 @@ public class PointerButton : MonoBehaviour, IPointerDownHandler, IEventSystemHan
     // Update is called once per frame
     void Update()
     {
-        Vector3 current = Input.mousePosition - lastpos;
-
         if (lastpos.y <= Input.mousePosition.y)
         {
             print("Forward");
