@@ -87,10 +87,9 @@ public class ScrollBarEvent : MonoBehaviour
             return;
         }
 
-        float soundpitch = 0;
         // Pitch is 3 times the bar value, clamped to 0.25 to 0.5. It reaches the top once the bar
         // is about 0.17 or higher.
-        soundpitch = Mathf.Abs(scb.value * reductionFactor);
+        float soundpitch = Mathf.Abs(scb.value * reductionFactor);
         TrainSound.pitch = Mathf.Clamp(soundpitch, lowPitch, highPitch);
     }
 
