@@ -86,10 +86,10 @@ public class GroundController : MonoBehaviour {
 		// The last group reads PreStationname up to index 5, so it needs at least six entries.
 		if (MainMenu.levelNum == 1 || MainMenu.levelNum == 6 || MainMenu.levelNum == 11) {
 			prepanel.GetComponent<Image>().sprite=prepanelsprite[0];
-			PreLevelInfotext[0].text=PreStationname[0].ToString();
-			PreLevelInfotext[1].text=PreStationname[1].ToString();
-			PreLevelInfotext[2].text=PreStationname[2].ToString();
-			PreLevelInfotext[3].text=PreStationname[3].ToString();
+			PreLevelInfotext[0].text=PreStationname[0];
+			PreLevelInfotext[1].text=PreStationname[1];
+			PreLevelInfotext[2].text=PreStationname[2];
+			PreLevelInfotext[3].text=PreStationname[3];
 		} 
 		else if (MainMenu.levelNum == 2 || MainMenu.levelNum == 7 || MainMenu.levelNum == 12) {
 			prepanel.GetComponent<Image>().sprite=prepanelsprite[1];	
@@ -99,14 +99,14 @@ public class GroundController : MonoBehaviour {
 		}
 		else if (MainMenu.levelNum == 4 || MainMenu.levelNum == 9 || MainMenu.levelNum == 14) {
 			prepanel.GetComponent<Image>().sprite=prepanelsprite[3];
-			PreLevelInfotext[0].text=PreStationname[1].ToString();
-			PreLevelInfotext[1].text=PreStationname[3].ToString();
+			PreLevelInfotext[0].text=PreStationname[1];
+			PreLevelInfotext[1].text=PreStationname[3];
 		}
 		else if (MainMenu.levelNum == 5 || MainMenu.levelNum == 10 || MainMenu.levelNum == 15) {
 			prepanel.GetComponent<Image>().sprite=prepanelsprite[4];
-			PreLevelInfotext[0].text=PreStationname[1].ToString();
-			PreLevelInfotext[1].text=PreStationname[3].ToString();
-			PreLevelInfotext[2].text=PreStationname[5].ToString();
+			PreLevelInfotext[0].text=PreStationname[1];
+			PreLevelInfotext[1].text=PreStationname[3];
+			PreLevelInfotext[2].text=PreStationname[5];
 		}
 		foreach (GameObject g in obj) {
 			g.SetActive(false);		
